@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class FootSteps : MonoBehaviour 
+{
+	public AudioClip[] Sounds;
+
+	void OnTriggerStay (Collider other)
+	{
+		if (other.name == "Player")
+		{
+			other.GetComponent<PlayerController>().SetWalkingArea(this);
+		}
+	}
+
+	public AudioClip GetSound ()
+	{
+		AudioClip _Sound = Sounds[Random.Range(0,Sounds.Length)];
+		return _Sound;
+	}
+}

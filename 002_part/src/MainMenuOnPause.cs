@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class MainMenuOnPause : MonoBehaviour
+{
+   public void MainM()
+    {
+        SceneManager.LoadScene("MainMenu");
+    }
+}
