@@ -689,6 +689,7 @@ public class PlayerController : MonoBehaviour {
             if (Physics.Raycast(touchedRay, out hit, 55))
             {
                 PoinToGo = hit.point;
+                gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().destination = PoinToGo;
                
             }
         }
