@@ -133,16 +133,17 @@ public static class Scenes
         UIButton("InteractB", canvas);
         Button pauseB = UIButton("PauseB", canvas);
 
-        Text description = UIText("DescriptionField", canvas, "...");
-        Translations(description.gameObject,
-            "...", "...",
-            NoteText, "Записка. Ключ лежит справа, дверь рядом с ним.",
-            "It doesn't work.", "Не работает.");
+        // The typer starts first and empties the field, so its Translate meets an empty text.
+        Text description = UIText("DescriptionField", canvas);
         AutoTypeText typer = description.gameObject.AddComponent<AutoTypeText>();
         typer.DescriptionField = description;
         typer.DelayForType = 0.02f;
         typer.DelayForDot = 0.5f;
         typer.DelayForEnd = 1f;
+        Translations(description.gameObject,
+            "", "",
+            NoteText, "Записка. Ключ лежит справа, дверь рядом с ним.",
+            "It doesn't work.", "Не работает.");
 
         GameObject password = Make("Password", canvas);
         Make("PasswordStartPos", canvas, 0, -500, 0);
