@@ -161,6 +161,7 @@ public static class Scenes
         Button mainMenuB = UIButton("MainMenuB", pauseUI.transform);
         mainMenuB.onClick.AddListener(mainMenuB.gameObject.AddComponent<MainMenuOnPause>().MainM);
         GameObject preferencesUI = Make("PreferencesUI", canvas);
+        UIButton("PreferencesB", pauseUI.transform, () => preferencesUI.SetActive(true));
         Preferences preferences = preferencesUI.AddComponent<Preferences>();
         preferences.Sensitivity = Add<Slider>("Sensitivity", preferencesUI.transform);
         UIButton("Low", preferencesUI.transform, () => preferences.ChangeQuality(0));
@@ -168,6 +169,7 @@ public static class Scenes
         UIButton("EffectsOff", preferencesUI.transform, () => preferences.CameraEffects(false));
         UIButton("EffectsOn", preferencesUI.transform, () => preferences.CameraEffects(true));
         UIButton("SavePrefs", preferencesUI.transform, preferences.SavePrefs);
+        UIButton("Back", preferencesUI.transform, () => preferencesUI.SetActive(false));
 
         // The player comes after the UI, so the panels it hides in Start have started first.
         GameObject player = Make("Player");

@@ -31,6 +31,13 @@ static class Play
         Engine.Step();
     }
 
+    // Steps frames until the condition holds, at most max of them.
+    public static bool Until(System.Func<bool> condition, int max = 600)
+    {
+        for (int i = 0; i < max && !condition(); i++) Engine.Step();
+        return condition();
+    }
+
     public static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
