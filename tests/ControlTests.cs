@@ -78,6 +78,7 @@ public class ControlTests
         Engine.Touch();
         Engine.Step(120);
         Assert.Equal(goal, Play.Player.position);
+        Assert.Equal(goal.z, Play.Find<Projector>("Target").transform.position.z, 1);
     }
 
     [Fact]
