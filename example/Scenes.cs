@@ -96,7 +96,7 @@ public static class Scenes
         Make("Look", canvas);
         Add<Image>("ClockBar", canvas);
         Make("PivotCHLB", canvas);
-        Make("ShowPos", canvas, 0, 0, 0);
+        Make("ShowPos", canvas);
         Make("HidePos", canvas, -400, 0, 0);
         GameObject inventoryPanel = Make("Inventory", canvas, -400, 0, 0);
         Inventory inventory = Make("InventoryManager").AddComponent<Inventory>();
