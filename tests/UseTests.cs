@@ -222,7 +222,7 @@ public class UseTests
     {
         Play.Load(13);
         GameObject safe = new GameObject("Safe");
-        RandomPasswordGen generator = safe.AddComponent<RandomPasswordGen>();
+        safe.AddComponent<RandomPasswordGen>();
         KeyObject ko = safe.AddComponent<KeyObject>();
         Text label = new GameObject("Label").AddComponent<Text>();
         label.text = "Code: ";
