@@ -23,8 +23,8 @@ namespace UnityEngine
         {
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-            float[] lo = { Middle.x - Size.x / 2, Middle.y - Size.y / 2, Middle.z - Size.z / 2 };
-            float[] hi = { Middle.x + Size.x / 2, Middle.y + Size.y / 2, Middle.z + Size.z / 2 };
+            Vector3 m = Middle, h = Size / 2;
+            float[] lo = { m.x - h.x, m.y - h.y, m.z - h.z }, hi = { m.x + h.x, m.y + h.y, m.z + h.z };
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(d[i]) < 1e-8f)
