@@ -63,6 +63,17 @@ public class ControlTests
             Engine.Step();
         }
         Assert.True(Play.Player.forward.x > 0.1f);
+
+        Engine.Touch();
+        Engine.Step();
+        Engine.Touch(new Vector2(100, 100), new Vector2(600, 300));
+        Engine.Step();
+        Engine.Lift(0);
+        Engine.Step();
+        Vector3 stood = Play.Player.position;
+        Engine.Touch(new Vector2(600, 300));
+        Engine.Step(30);
+        Assert.Equal(stood, Play.Player.position);
     }
 
     [Fact]

@@ -65,6 +65,12 @@ public class UseTests
         Assert.True(Play.Until(() => field.text == ""));
         Assert.False(Typer.TypingDesc);
         Assert.Equal("Hi. Go.", Typer.GotThis);
+
+        Typer.ShowDescription("No dot");
+        Assert.True(Play.Until(() => field.text == "No dot"));
+        Assert.True(Play.Until(() => field.text == ""));
+        Typer.ShowDescription("Other.");
+        Assert.True(Play.Until(() => field.text == "Other."));
     }
 
     [Fact]

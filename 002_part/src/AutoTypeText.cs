@@ -55,7 +55,7 @@ public class AutoTypeText : MonoBehaviour
             {
                 TypingDesc = true;
                 DescriptionField.text += letter; //добавление новов буквы
-                if (letter.ToString() == ".")
+                if (letter.ToString() == "." || DescriptionField.text == TypingThis)
                 {
 
                     yield return new WaitForSeconds(DelayForDot);
@@ -84,5 +84,6 @@ public class AutoTypeText : MonoBehaviour
 
 
         }
+        TypingDesc = false;
     }
 }

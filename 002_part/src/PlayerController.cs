@@ -438,11 +438,11 @@ public class PlayerController : MonoBehaviour {
 
                 }
             }
-            // When a touch is cancelled, the second touch takes over its side and the stick
+            // When a touch ends or is cancelled, the second touch takes over its side and the stick
             // restarts from there.
             for (int i = 0; i < Input.touchCount; i++)
             {
-                if (Input.GetTouch(i).phase == TouchPhase.Canceled)
+                if (Input.GetTouch(i).phase == TouchPhase.Canceled || Input.GetTouch(i).phase == TouchPhase.Ended)
                 {
                     if (Input.GetTouch(i).position.x < Screen.width / 2)
                     {
