@@ -79,6 +79,7 @@ public class Guider : MonoBehaviour {
 		}
 		else
 		{
+			FocuedKO = null;
 			img.color = new Color(1,1,1,0.25f);
 		}
 	}

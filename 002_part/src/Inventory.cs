@@ -203,6 +203,11 @@ public class Inventory : MonoBehaviour {
 			PreviewImage.sprite = ItemsInTheInventory[Index].Icon;
 			PreviewText.text = PreviewText.GetComponent<Translate>().GetTranslation(ItemsInTheInventory[Index].Description);
 		}
+		else
+		{
+			PreviewImage.sprite = DefaulIcon;
+			PreviewText.text = PreviewText.GetComponent<Translate>().GetTranslation("Click on an item...");
+		}
 		PreviewImage.preserveAspect = true;
 
 		if (PreviewImage.sprite)

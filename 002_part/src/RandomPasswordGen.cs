@@ -33,10 +33,10 @@ public class RandomPasswordGen : MonoBehaviour {
     }
     public void GeneratePassword()
     {
-       string a = Random.Range(0, 9).ToString();
-       string b = Random.Range(0, 9).ToString();
-       string c = Random.Range(0, 9).ToString();
-       string d = Random.Range(0, 9).ToString();
+       string a = Random.Range(0, 10).ToString();
+       string b = Random.Range(0, 10).ToString();
+       string c = Random.Range(0, 10).ToString();
+       string d = Random.Range(0, 10).ToString();
        RandomPassword = a + b + c + d;
         PlayerPrefs.SetString("RandomPassword",RandomPassword);
     }

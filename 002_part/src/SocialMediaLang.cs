@@ -6,7 +6,10 @@ public class SocialMediaLang : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (PlayerPrefs.GetString("Language") != myLang)
+        string language = PlayerPrefs.GetString("Language");
+        if (language == string.Empty)
+            language = "Eng";
+        if (language != myLang)
         {
             Destroy(gameObject);
         }

@@ -56,6 +56,8 @@ public class TransitionFullScreenText : MonoBehaviour
     {
         Debug.Log(gameObject.name + " was destroyed");
         PlayerController Player = FindObjectOfType<PlayerController>();
+        if (!Player)
+            return;
         if (!Player.Android)
         {
             Player.EnableSSM();

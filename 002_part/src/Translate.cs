@@ -73,7 +73,7 @@ public class Translate : MonoBehaviour
         }
 
         Debug.LogError(gameObject.name + " не имеет фонт для " + OriginalFont.name + " для языка " + currentLanguage + ", проверь этот объект и массив");
-        return null;
+        return OriginalFont;
     }
 
     [System.Serializable]
