@@ -438,11 +438,11 @@ public class PlayerController : MonoBehaviour {
 
                 }
             }
-            // When a touch ends or is cancelled, the second touch takes over its side and the stick
-            // restarts from there.
+            // When a touch is cancelled, or ends while another stays, the second touch takes over its
+            // side and the stick restarts from there.
             for (int i = 0; i < Input.touchCount; i++)
             {
-                if (Input.GetTouch(i).phase == TouchPhase.Canceled || Input.GetTouch(i).phase == TouchPhase.Ended)
+                if (Input.GetTouch(i).phase == TouchPhase.Canceled || (Input.GetTouch(i).phase == TouchPhase.Ended && Input.touchCount > 1))
                 {
                     if (Input.GetTouch(i).position.x < Screen.width / 2)
                     {
