@@ -11,12 +11,12 @@ public class RandomSoundTrigger : MonoBehaviour
 
     public virtual void Start()
     {
-        Source = ((AudioSource)gameObject.GetComponent(typeof(AudioSource)));
+        Source = gameObject.GetComponent<AudioSource>();
     }
 
     public virtual void Update()
     {
-        if ((CurrentDelay <= 0) == false)
+        if (CurrentDelay > 0)
         {
             CurrentDelay -= Time.deltaTime;
         }

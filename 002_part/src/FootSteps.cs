@@ -14,7 +14,6 @@ public class FootSteps : MonoBehaviour
 
 	public AudioClip GetSound ()
 	{
-		AudioClip _Sound = Sounds[Random.Range(0,Sounds.Length)];
-		return _Sound;
+		return Sounds[Random.Range(0,Sounds.Length)];
 	}
 }

@@ -246,7 +246,7 @@ public class KeyObject : MonoBehaviour
                 }
                 else
                 {
-                    if (Hint != string .Empty)
+                    if (Hint != string.Empty)
                     {
                         Fail();
                     }

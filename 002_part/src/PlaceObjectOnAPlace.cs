@@ -5,8 +5,7 @@ public class PlaceObjectOnAPlace : MonoBehaviour
 {// Start is called before the first frame update
     void Start()
     {
-        string s_key = PlayerPrefs.GetString("Type of controlling is ");
-        if (s_key == "WASD")
+        if (PlayerPrefs.GetString("Type of controlling is ") == "WASD")
         {
             gameObject.SetActive(false);
         }

@@ -29,7 +29,7 @@ public class PlayerController : MonoBehaviour {
     float velFieldView;
     public Vector3 moveDirection = Vector3.zero;
     public bool Can = true;
-    Vector3 velRot = Vector2.zero;
+    Vector3 velRot = Vector3.zero;
     public float transitionSpeed = 20f;
 
     public float bobSpeed = 4.8f;
@@ -108,8 +108,7 @@ public class PlayerController : MonoBehaviour {
         if(PlayerPrefs.HasKey("X") && !PlayerPrefs.HasKey("InTheGame"))
         {
             
-            Vector3 temp = new Vector3(PlayerPrefs.GetFloat("X"),PlayerPrefs.GetFloat("Y")+0.1f, PlayerPrefs.GetFloat("Z"));
-            transform.localPosition = temp;
+            transform.localPosition = new Vector3(PlayerPrefs.GetFloat("X"),PlayerPrefs.GetFloat("Y")+0.1f, PlayerPrefs.GetFloat("Z"));
         }
 
         PoinToGo = transform.position;
@@ -175,7 +174,7 @@ public class PlayerController : MonoBehaviour {
         Ray rr = PC_Pivot.GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
         if (Android&&Input.touchCount > 0)
         {
-            Vector3 posTouch =(Vector3)Input.GetTouch(0).position;
+            Vector3 posTouch = Input.GetTouch(0).position;
           // Updated only while touching. Otherwise the last ray stays, and Interact uses it in
           // one-touch mode.
           touchedRay = PC_Pivot.GetComponentInChildren<Camera>().ScreenPointToRay(new Vector3(posTouch.x, posTouch.y,0));
@@ -262,7 +261,7 @@ public class PlayerController : MonoBehaviour {
             }
 
             // Movement stops while pause, preferences or inventory is open.
-            if (!UIPause.activeInHierarchy && Can && !UIPref.activeInHierarchy && !_Inventory.Opened && !_Inventory.Opened)
+            if (!UIPause.activeInHierarchy && Can && !UIPref.activeInHierarchy && !_Inventory.Opened)
             {
                 if (Android) // Android
                 PerformAndroidControll();
@@ -649,9 +648,7 @@ public class PlayerController : MonoBehaviour {
         }
         // Sideways cos and upward |sin|. At amount 0.05, x swings ±0.05 and y rises up to 0.05
         // twice per cycle. Sprinting doubles both.
-        Vector3 temps = new Vector3(Mathf.Cos(timer) * tempBobAmount, restPosition.y + Mathf.Abs(Mathf.Sin(timer) * tempBobAmount), restPosition.z);
-
-        camPos = temps;
+        camPos = new Vector3(Mathf.Cos(timer) * tempBobAmount, restPosition.y + Mathf.Abs(Mathf.Sin(timer) * tempBobAmount), restPosition.z);
     }
 
     /// <summary>
