@@ -40,12 +40,12 @@ public class AutoTypeText : MonoBehaviour
 
             GotThis = desc;
             TypingThis = gameObject.GetComponent<Translate>().GetTranslation(desc);
-            StartCoroutine(TypeDecs());
+            StartCoroutine(TypeDesc());
         }
     }
 
     //печатать эти буквы
-    IEnumerator TypeDecs()
+    IEnumerator TypeDesc()
     {
         yield return new WaitForEndOfFrame();
         foreach (char letter in TypingThis.ToCharArray())

@@ -17,7 +17,7 @@ public class Guider : MonoBehaviour {
 
 	Vector3 vel = Vector3.zero;
 	Camera pCamera;
-	KeyObject FocuedKO;
+	KeyObject FocusedKO;
 	public Image img;
 	public Color32 myColor = new Color32(255,68,68,255);
 	// Use this for initialization
@@ -74,12 +74,12 @@ public class Guider : MonoBehaviour {
 
 		if (Physics.Raycast(ray, out hit, 3) && hit.collider.GetComponent<KeyObject>() && hit.collider.GetComponent<KeyObject>().Hint != string.Empty)
 		{
-			FocuedKO = hit.collider.GetComponent<KeyObject>();
+			FocusedKO = hit.collider.GetComponent<KeyObject>();
 			img.color = new Color(1,1,1,1);
 		}
 		else
 		{
-			FocuedKO = null;
+			FocusedKO = null;
 			img.color = new Color(1,1,1,0.25f);
 		}
 	}
@@ -97,11 +97,11 @@ public class Guider : MonoBehaviour {
 			{
 				myHints --;
 				Reload = 150;
-				if (FocuedKO)
+				if (FocusedKO)
 				{
-					if (FocuedKO.Hint != string.Empty)
+					if (FocusedKO.Hint != string.Empty)
 					{
-						HintTextField.text = FocuedKO.GetComponent<Translate>().GetTranslation(FocuedKO.Hint);
+						HintTextField.text = FocusedKO.GetComponent<Translate>().GetTranslation(FocusedKO.Hint);
 					}
 					else
 					{

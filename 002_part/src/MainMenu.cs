@@ -20,8 +20,8 @@ public class MainMenu : MonoBehaviour
     {
 
         string Lang = string.Empty;
-        string Dona = string.Empty;
-        string Random = string.Empty;
+        string Donated = string.Empty;
+        string RandomPassword = string.Empty;
 
         if(PlayerPrefs.HasKey("Language"))
         {
@@ -30,19 +30,19 @@ public class MainMenu : MonoBehaviour
 
         if(PlayerPrefs.HasKey("Donated"))
         {
-            Dona = PlayerPrefs.GetString("Donated");
+            Donated = PlayerPrefs.GetString("Donated");
         }
 
         if(PlayerPrefs.HasKey("RandomPassword"))
         {
-            Random = PlayerPrefs.GetString("RandomPassword");
+            RandomPassword = PlayerPrefs.GetString("RandomPassword");
         }
 
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetString("Language", Lang);
-        PlayerPrefs.SetString("RandomPassword", Random);
+        PlayerPrefs.SetString("RandomPassword", RandomPassword);
 
-        if (Dona == "true")
+        if (Donated == "true")
         {
             PlayerPrefs.SetString("Donated", "true");
             PlayerPrefs.SetInt("Hints", 999);

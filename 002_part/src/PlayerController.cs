@@ -171,7 +171,7 @@ public class PlayerController : MonoBehaviour {
         RaycastHit hit;
         // A 3-unit ray through the view centre, the same one Interact casts. A Marker is
         // highlighted exactly when E would reach it.
-        Ray rr = PC_Pivot.GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
+        Ray ray = PC_Pivot.GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
         if (Android&&Input.touchCount > 0)
         {
             Vector3 posTouch = Input.GetTouch(0).position;
@@ -181,7 +181,7 @@ public class PlayerController : MonoBehaviour {
 
         }
         
-        if (Physics.Raycast(rr, out hit, 3))
+        if (Physics.Raycast(ray, out hit, 3))
         {
             if (hit.collider.gameObject.GetComponent<Marker>())
             {
@@ -312,9 +312,9 @@ public class PlayerController : MonoBehaviour {
    /// </summary>
    public void EnableDisableSSM()
     {
-        SimpleSmoothMouseLook ccc = gameObject.GetComponentInChildren<SimpleSmoothMouseLook>();
-        ccc.enabled = !ccc.enabled;
-        if (ccc.enabled)
+        SimpleSmoothMouseLook mouseLook = gameObject.GetComponentInChildren<SimpleSmoothMouseLook>();
+        mouseLook.enabled = !mouseLook.enabled;
+        if (mouseLook.enabled)
         {
             Cursor.visible = false;
             Cursor.lockState = CursorLockMode.Locked;
@@ -330,9 +330,9 @@ public class PlayerController : MonoBehaviour {
     /// </summary>
     public void EnableSSM()
     {
-        SimpleSmoothMouseLook ccc = gameObject.GetComponentInChildren<SimpleSmoothMouseLook>();
-        ccc.enabled = true;
-        if (ccc.enabled)
+        SimpleSmoothMouseLook mouseLook = gameObject.GetComponentInChildren<SimpleSmoothMouseLook>();
+        mouseLook.enabled = true;
+        if (mouseLook.enabled)
         {
             Cursor.visible = false;
             Cursor.lockState = CursorLockMode.Locked;
@@ -365,7 +365,7 @@ public class PlayerController : MonoBehaviour {
     void PerformAndroidControll()
     {
         
-        Camera AndroidIUcamera = UI_Camera.GetComponent<Camera>();
+        Camera AndroidUICamera = UI_Camera.GetComponent<Camera>();
         Touch MainTouch = new Touch();
         Touch SecondTouch = new Touch();
 
@@ -378,7 +378,7 @@ public class PlayerController : MonoBehaviour {
             MainTouch = Input.GetTouch(0);
 
 
-            MainPosWorld = AndroidIUcamera.ScreenToWorldPoint(MainTouch.position);
+            MainPosWorld = AndroidUICamera.ScreenToWorldPoint(MainTouch.position);
             if (MainTouch.phase == TouchPhase.Began) //Если первая фаза начало то присвоить координаты начала первому тачу
             {
                 FirstTouch = MainTouch.position;
@@ -417,7 +417,7 @@ public class PlayerController : MonoBehaviour {
             if (Input.touchCount > 1)
             {
                 SecondTouch = Input.GetTouch(1);
-                SecondPosWorld = AndroidIUcamera.ScreenToWorldPoint(SecondTouch.position);
+                SecondPosWorld = AndroidUICamera.ScreenToWorldPoint(SecondTouch.position);
                 if (FirstTouch.x < Screen.width / 2)
                 {
                     dTouch = Vector3.SmoothDamp(dTouch, SecondTouch.deltaPosition, ref velRot, 0.1f);
@@ -450,7 +450,7 @@ public class PlayerController : MonoBehaviour {
                         {
                             FirstTouch = SecondTouch.position;
                             
-                            StartMove = AndroidIUcamera.ScreenToWorldPoint(FirstTouch);
+                            StartMove = AndroidUICamera.ScreenToWorldPoint(FirstTouch);
                         }
                         
                         EndMove = StartMove;
@@ -463,7 +463,7 @@ public class PlayerController : MonoBehaviour {
                         {
                             FirstTouch = SecondTouch.position;
                             
-                            StartMove = AndroidIUcamera.ScreenToWorldPoint(FirstTouch);
+                            StartMove = AndroidUICamera.ScreenToWorldPoint(FirstTouch);
                         }
                     }
                     print(temp+"\n\n\n\n\n\n\n\n\n\n\n\n\n");
@@ -657,11 +657,11 @@ public class PlayerController : MonoBehaviour {
     public KeyObject Interact(int id)
     {
         RaycastHit hit;
-        Ray rr = PC_Pivot.GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
+        Ray ray = PC_Pivot.GetComponentInChildren<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 
         
 
-        if (Physics.Raycast(rr, out hit, 3))
+        if (Physics.Raycast(ray, out hit, 3))
         {
             if (hit.collider.gameObject.GetComponent<KeyObject>() || hit.collider.gameObject.GetComponent<ChangeLevel>() || hit.collider.gameObject.GetComponent<Description>())
             {
